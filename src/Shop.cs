@@ -78,10 +78,9 @@ public class Shop : MonoBehaviour
         switch (PlayerPrefs.GetInt(i + " ship state"))
         {
             case 0:
-                // A strict comparison, so a price must be exceeded, not matched: with 50 coins the
-                // 50-coin ship stays locked. The purchase itself happens in the Buy scene, which
-                // reads "ship buying".
-                if (gemCoins > prices[i])
+                // Gems equal to the price pay for the ship. The purchase itself happens in the Buy
+                // scene, which reads "ship buying".
+                if (gemCoins >= prices[i])
                 {
                     PlayerPrefs.SetInt("ship buying", i);
                     SceneManager.LoadScene("Buy");

@@ -12,24 +12,28 @@ public class ShopTests
     [Fact]
     public void FirstVisitOwnsGreyLocksTheRestAndBuysAndSelectsShips()
     {
-        PlayerPrefs.SetInt("gemcoins", 25);
+        PlayerPrefs.SetInt("gemcoins", 19);
         Host.Open("Menu");
         Host.Click("Shop");
-        Assert.Equal("25", Seen.Text("Gems"));
+        Assert.Equal("19", Seen.Text("Gems"));
         Assert.True(Seen.Get<Animator>("Grey").enabled);
         Assert.False(Seen.Get<SpriteRenderer>("Grey Lock").enabled);
-        Assert.Equal(0.4f, Seen.Get<Image>("Red").color.a);
-        Assert.True(Seen.Get<SpriteRenderer>("Red Lock").enabled);
-        Assert.True(Seen.Get<Text>("Red Lock").enabled);
-        Assert.Equal("50", Seen.Text("Red Lock"));
-
-        Host.Click("Red");
+        Assert.Equal(0.4f, Seen.Get<Image>("Yellow").color.a);
+        Assert.True(Seen.Get<SpriteRenderer>("Yellow Lock").enabled);
+        Assert.True(Seen.Get<Text>("Yellow Lock").enabled);
+        Assert.Equal("20", Seen.Text("Yellow Lock"));
+        Host.Click("Yellow");
         Assert.Equal("Shop", Engine.sceneName);
+
+        // Gems equal to the price pay for the ship.
+        PlayerPrefs.SetInt("gemcoins", 20);
+        Host.Open("Shop");
         Host.Click("Yellow");
         Assert.Equal("Buy", Engine.sceneName);
         Host.Click("Accept");
         Assert.Equal("Shop", Engine.sceneName);
-        Assert.Equal("5", Seen.Text("Gems"));
+        Assert.Equal("0", Seen.Text("Gems"));
+        Assert.Equal(1, PlayerPrefs.GetInt("1 ship state"));
         Assert.False(Seen.Get<SpriteRenderer>("Yellow Lock").enabled);
 
         Host.Click("Yellow");
