@@ -169,7 +169,7 @@ public static class Scenes
     static T Prefab<T>(string name) where T : Component, new()
     {
         GameObject prefab = new GameObject(name);
-        Engine.Prefab(prefab);
+        Engine.TakeOut(prefab);
         return prefab.AddComponent<T>();
     }
 }

@@ -43,13 +43,13 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Takes an object and its children out of the scene: a prefab that scripts only
-        /// instantiate, which neither updates nor collides.
+        /// Takes an object and its children out of the scene: a destroyed object, or a prefab that
+        /// scripts only instantiate, which neither updates nor collides.
         /// </summary>
-        public static void Prefab(GameObject gameObject)
+        public static void TakeOut(GameObject gameObject)
         {
             objects.Remove(gameObject);
-            gameObject.transform.children.ForEach(child => Prefab(child.gameObject));
+            gameObject.transform.children.ForEach(child => TakeOut(child.gameObject));
         }
 
         /// <summary>
@@ -95,7 +95,7 @@ namespace UnityEngine
             foreach (KeyValuePair<GameObject, double> due in doomed.Where(d => d.Value <= time).ToList())
             {
                 doomed.Remove(due);
-                Prefab(due.Key);
+                TakeOut(due.Key);
             }
             if (requestedScene != null)
             {

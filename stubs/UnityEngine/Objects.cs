@@ -72,7 +72,7 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
 
         /// <summary>
-        /// A new object goes into the current scene, as in Unity; Engine.Prefab takes it out.
+        /// A new object goes into the current scene, as in Unity; Engine.TakeOut takes it out.
         /// </summary>
         public GameObject(string name = "GameObject")
         {
