@@ -72,13 +72,13 @@ namespace UnityEngine
             time += seconds;
             Time.deltaTime = seconds;
             Input.NextFrame();
-            foreach (MonoBehaviour behaviour in Behaviours().Where(b => !b.started))
+            foreach (MonoBehaviour behaviour in Behaviours<MonoBehaviour>().Where(b => !b.started))
             {
                 behaviour.started = true;
                 Call(behaviour, "Start");
             }
             Contacts();
-            foreach (MonoBehaviour behaviour in Behaviours().Where(b => b.started))
+            foreach (MonoBehaviour behaviour in Behaviours<MonoBehaviour>().Where(b => b.started))
             {
                 Call(behaviour, "Update");
             }
@@ -88,7 +88,7 @@ namespace UnityEngine
                 Resume(routine);
             }
             GUI.labels.Clear();
-            foreach (MonoBehaviour behaviour in Behaviours())
+            foreach (MonoBehaviour behaviour in Behaviours<MonoBehaviour>())
             {
                 Call(behaviour, "OnGUI");
             }
@@ -122,9 +122,12 @@ namespace UnityEngine
             }
         }
 
-        static List<MonoBehaviour> Behaviours()
+        /// <summary>
+        /// The enabled behaviours of this type on the active objects of the scene.
+        /// </summary>
+        static List<T> Behaviours<T>() where T : Behaviour
         {
-            return objects.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => b.enabled).ToList();
+            return objects.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<T>()).Where(b => b.enabled).ToList();
         }
 
         /// <summary>
@@ -133,7 +136,7 @@ namespace UnityEngine
         /// </summary>
         static void Contacts()
         {
-            List<Collider2D> colliders = objects.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<Collider2D>()).Where(c => c.enabled).ToList();
+            List<Collider2D> colliders = Behaviours<Collider2D>();
             HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < colliders.Count; i++)
             {
