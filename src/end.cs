@@ -144,18 +144,20 @@ public class end : MonoBehaviour
                         if (score > scoreReduction)
                         {
                             score -= scoreReduction;
-                            if (score < scoreCheckpoint)
-                            {
-                                GameObject gemCoins = Instantiate(animatedGemCoin);
-                                Destroy(gemCoins, 1);
-                                StartCoroutine(GemCoinTextUpdate());
-
-                                scoreCheckpoint -= 1000;
-                            }
                         }
                         else
                         {
                             score = 0;
+                        }
+                        // From a score of 40000 a step is 1000 or more, so one step can pass several
+                        // checkpoints.
+                        while (score < scoreCheckpoint)
+                        {
+                            GameObject gemCoins = Instantiate(animatedGemCoin);
+                            Destroy(gemCoins, 1);
+                            StartCoroutine(GemCoinTextUpdate());
+
+                            scoreCheckpoint -= 1000;
                         }
 
                         scoreText.text = score.ToString();

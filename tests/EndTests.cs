@@ -17,15 +17,17 @@ public class EndTests
         Host.Open("Game Over");
     }
 
-    [Fact]
-    public void GemsAreCreditedAndCountedBeforeRetryOpensTheGame()
+    [Theory]
+    [InlineData(2500, 25, 5)]
+    [InlineData(50000, 0, 51)]
+    public void GemsAreCreditedAndCountedBeforeRetryOpensTheGame(int score, int coins, int gemCoins)
     {
-        GameOver(2500, 25, 0);
-        Assert.Equal("2500", Seen.Text("Score"));
+        GameOver(score, coins, 0);
+        Assert.Equal(score.ToString(), Seen.Text("Score"));
         Assert.Equal("High Score  3000", Seen.Text("High Score"));
-        Assert.Equal("25", Seen.Text("Coins"));
+        Assert.Equal(coins.ToString(), Seen.Text("Coins"));
         Assert.Equal("1", Seen.Text("Gems"));
-        Assert.Equal(5, PlayerPrefs.GetInt("gemcoins"));
+        Assert.Equal(gemCoins, PlayerPrefs.GetInt("gemcoins"));
 
         Host.Click("Retry");
         Assert.False(Seen.Get<Button>("Home").interactable);
@@ -35,7 +37,7 @@ public class EndTests
             gems = Seen.Text("Gems");
             Host.Step();
         }
-        Assert.Equal("5", gems);
+        Assert.Equal(gemCoins.ToString(), gems);
         Assert.Equal("Game", Engine.sceneName);
     }
 
