@@ -94,9 +94,7 @@ public class Shop : MonoBehaviour
                 int x = PlayerPrefs.GetInt("ship selected");
                 PlayerPrefs.SetInt(x + " ship state", 1);
                 ships[x].GetComponent<Animator>().enabled = false;
-                // An all-zero quaternion is not a unit rotation. Unity may treat it as invalid
-                // rather than as identity.
-                ships[x].transform.rotation = new Quaternion(0, 0, 0, 0);
+                ships[x].transform.rotation = Quaternion.identity;
                 PlayerPrefs.SetInt("ship selected", i);
                 break;
             case 2: break;
