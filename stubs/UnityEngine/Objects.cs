@@ -182,7 +182,7 @@ namespace UnityEngine
     {
         public Vector3 position;
         public Vector3 localScale = new Vector3(1, 1, 1);
-        public Quaternion rotation = new Quaternion(0, 0, 0, 1);
+        public Quaternion rotation = Quaternion.identity;
         internal Transform parent;
         internal List<Transform> children = new List<Transform>();
 
