@@ -201,13 +201,13 @@ public class Ball : MonoBehaviour
     {
         // Scrolls at a seventh of the slower asteroid speed; when the background passes -4320 it
         // jumps back to 1080 and continues.
-        if (background.transform.position.x >= -9 * 480)
+        if (background.transform.position.x >= -4320)
         {
             background.transform.position = new Vector2(background.transform.position.x + ((speedLower / 7) * Time.deltaTime), 0);
         }
         else
         {
-            background.transform.position = new Vector2(9 * 120, 0);
+            background.transform.position = new Vector2(1080, 0);
             background.transform.position = new Vector2(background.transform.position.x + ((speedLower / 7) * Time.deltaTime), 0);
         }
     }
@@ -270,7 +270,7 @@ public class Ball : MonoBehaviour
             return;
         }
         Asteroid target = null;
-        float shortestDistance = 100 * 9;
+        float shortestDistance = 900;
         bool isBeltOne = false;
         for (int i = 0; i < belt.asteroids.Count; i++)
         {
@@ -472,7 +472,7 @@ public class Ball : MonoBehaviour
     void OffScreen()
     {
         // Leaving the band of plus or minus 960 ends the game.
-        if (transform.localPosition.y > 8 * 120 || transform.localPosition.y < -8 * 120)
+        if (transform.localPosition.y > 960 || transform.localPosition.y < -960)
         {
             gameState = 1;
         }
@@ -523,7 +523,7 @@ public class Ball : MonoBehaviour
 
     void CheckCoin()
     {
-        if (coin.mCoin.transform.localPosition.x < -7 * 100)
+        if (coin.mCoin.transform.localPosition.x < -700)
         {
             Destroy(coin.mCoin);
             coin = new Coin(speedLower, speedHigher);
@@ -593,7 +593,7 @@ public class Ball : MonoBehaviour
                 }
                 else
                 {
-                    gameState = (1);
+                    gameState = 1;
                 }
                 // Leave the loop right away: the list has just been changed, so going on with the
                 // foreach would throw.

@@ -37,7 +37,7 @@ public class Belt
             // Bigger asteroids move toward speedLower; for example with -350 and -500, size 5
             // gives -425.
             float speedValue = speedHigher - (speedDifference * randomSize);
-            float randomRotation = Random.Range(10 / 2, 50);
+            float randomRotation = Random.Range(5, 50);
             Asteroid asteroid = new Asteroid(randomSize, randomPower, randomColour, randomType, speedValue, randomRotation);
             asteroids.Add(asteroid);
             asteroidCount++;
@@ -72,7 +72,7 @@ public class Belt
     /// </summary>
     public void PositionAsteroids()
     {
-        float position = 8 * 120;
+        float position = 960;
         position -= gap * point;
 
         foreach (Asteroid x in asteroids)
