@@ -615,12 +615,12 @@ public class Ball : MonoBehaviour
                 ParticleSystem broken = Instantiate(gemParticles, asteroid.asteroid.transform.position, gemParticles.transform.rotation);
                 Destroy(broken.gameObject, 0.5f);
                 // Healing is capped at 100, and the gem is removed whether or not it healed.
-                if (health < 100)
+                if (health < Max_Health)
                 {
                     health += asteroid.power;
-                    if (health > 100)
+                    if (health > Max_Health)
                     {
-                        health = 100;
+                        health = Max_Health;
                     }
                     Destroy(asteroid.asteroid);
                     pBelt.asteroids.Remove(asteroid);
