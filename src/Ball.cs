@@ -539,43 +539,38 @@ public class Ball : MonoBehaviour
     /// </summary>
     string WaveCalculator()
     {
-        string eventHappening = "gap";
         if (health > 50 && health < 95)
         {
             int chancesOfSpawn = Random.Range(0, 100);
             if (chancesOfSpawn > 0 && chancesOfSpawn < health / 4)
             {
-                eventHappening = "normal";
-                return eventHappening;
+                return "normal";
             }
 
         }
         else if (health > 95)
         {
-            eventHappening = "normal";
-            return eventHappening;
+            return "normal";
         }
         int chancesOfSpawnGem = Random.Range(0, 100);
         int chancesOfSpawnGemSplit = 100 - health / 2;
         if (chancesOfSpawnGem > 0 && chancesOfSpawnGem < chancesOfSpawnGemSplit)
         {
-            eventHappening = "gem";
-            return eventHappening;
+            return "gem";
         }
 
 
-        return eventHappening;
+        return "gap";
     }
 
     void AsteroidCollision(Belt pBelt, Collider2D collision)
     {
-        foreach (Asteroid x in pBelt.asteroids)
+        foreach (Asteroid asteroid in pBelt.asteroids)
         {
 
-            if (collision.gameObject == x.asteroid)
+            if (collision.gameObject == asteroid.asteroid)
             {
 
-                Asteroid asteroid = x;
                 // A hit is survived only if the power is strictly less than the current health; an
                 // equal hit ends the game.
                 if (asteroid.power < health)
@@ -605,13 +600,12 @@ public class Ball : MonoBehaviour
     void GemCollision(Belt pBelt, Collider2D collision)
     {
 
-        foreach (Asteroid x in pBelt.asteroids)
+        foreach (Asteroid asteroid in pBelt.asteroids)
         {
 
-            if (collision.gameObject == x.asteroid)
+            if (collision.gameObject == asteroid.asteroid)
             {
 
-                Asteroid asteroid = x;
                 ParticleSystem broken = Instantiate(gemParticles, asteroid.asteroid.transform.position, gemParticles.transform.rotation);
                 Destroy(broken.gameObject, 0.5f);
                 // Healing is capped at 100, and the gem is removed whether or not it healed.
