@@ -50,10 +50,10 @@ public class end : MonoBehaviour
     {
         
         
-        float currentTime = PlayerPrefs.GetFloat("adverttime");
+        float advertTime = PlayerPrefs.GetFloat("adverttime");
         // An advert is offered after 120 or more seconds of play in total; the counter resets even
         // if no video was ready.
-        if(currentTime > 120)
+        if(advertTime > 120)
         {
             if (Advertisement.IsReady("video"))
             {
@@ -68,18 +68,16 @@ public class end : MonoBehaviour
         coinText.text = coins.ToString();
         startCoins = coins;
         coinsCheckpoint = (coins / 10) * 10;
-        float coinsCheckpointTester = coins / 10f;
         // Spreads the coin countdown over about 2 seconds; for example 50 coins gives a 0.04
         // second step.
-        coinsTimeCheckIncrease = 0.2f / coinsCheckpointTester;
+        coinsTimeCheckIncrease = 0.2f / (coins / 10f);
         score = PlayerPrefs.GetInt("score");
         scoreText.text = score.ToString();
         startScore = score;
         scoreCheckpoint = (score / 1000) * 1000;
-        float scoreValueTester = score / 1000f;
         // Each score step is a fortieth of the score, so the countdown takes about 40 steps of
         // 0.05 seconds.
-        scoreReduction = (int)(25 * scoreValueTester);
+        scoreReduction = (int)(25 * (score / 1000f));
         actualGemCoinCount = gemCoins + score / 1000 + coins / 10;
         PlayerPrefs.SetInt("gemcoins", actualGemCoinCount);
 
@@ -110,8 +108,8 @@ public class end : MonoBehaviour
                         // Each time the coins cross a multiple of 10, one animated gem is shown.
                         if (coins < coinsCheckpoint)
                         {
-                            GameObject gemCoins = Instantiate(animatedGemCoinFromCoin);
-                            Destroy(gemCoins, 1);
+                            GameObject animatedGem = Instantiate(animatedGemCoinFromCoin);
+                            Destroy(animatedGem, 1);
                             StartCoroutine(GemCoinTextUpdate());
 
                             coinsCheckpoint -= 10;
@@ -153,8 +151,8 @@ public class end : MonoBehaviour
                         // checkpoints.
                         while (score < scoreCheckpoint)
                         {
-                            GameObject gemCoins = Instantiate(animatedGemCoin);
-                            Destroy(gemCoins, 1);
+                            GameObject animatedGem = Instantiate(animatedGemCoin);
+                            Destroy(animatedGem, 1);
                             StartCoroutine(GemCoinTextUpdate());
 
                             scoreCheckpoint -= 1000;
