@@ -91,10 +91,10 @@ public class Shop : MonoBehaviour
             case 1:
                 PlayerPrefs.SetInt(i + " ship state", 2);
                 ships[i].GetComponent<Animator>().enabled = true;
-                int x = PlayerPrefs.GetInt("ship selected");
-                PlayerPrefs.SetInt(x + " ship state", 1);
-                ships[x].GetComponent<Animator>().enabled = false;
-                ships[x].transform.rotation = Quaternion.identity;
+                int previous = PlayerPrefs.GetInt("ship selected");
+                PlayerPrefs.SetInt(previous + " ship state", 1);
+                ships[previous].GetComponent<Animator>().enabled = false;
+                ships[previous].transform.rotation = Quaternion.identity;
                 PlayerPrefs.SetInt("ship selected", i);
                 break;
             case 2: break;
